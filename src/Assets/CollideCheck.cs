@@ -37,7 +37,7 @@ public class CollideCheck : MonoBehaviour, IEnumerable<GameObject> {
     }
 
     void CheckArray() {
-        while (_collidedObjects.Remove(null)) ;
+        _collidedObjects.RemoveAll(o => o == null);
     }
 
     void Add(GameObject go) {
