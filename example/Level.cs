@@ -69,7 +69,7 @@ public static partial class Scenes
         for (int s = 0; s < 3; s++)
             ui.Stars[s] = Pic("WinStar" + (s + 1), win.transform, 360 + 40 * s, 300, "nostar", 30, 30);
 
-        var ground = Body<Field>("Ground", new Vector3(0, -0.1f, 0), "Ground", new Vector3(20, 0.1f, 12));
+        var ground = Body<Field>("Ground", new Vector3(0, -0.1f, 0), "Ground", new Vector3(16, 0.1f, 6));
         ground.Instrument = new GameObject[0];
         input.field = ground;
         var way = new Transform[3];
@@ -195,6 +195,7 @@ public static partial class Scenes
         input.slider = Slide("DragSpeed", hud, 700, 370, input.ChangeSpeed);
         Btn("ZoomIn", hud, 640, 460, () => movers[0].Size(-1));
         Btn("ZoomOut", hud, 580, 460, () => movers[0].Size(1));
+        Item("Map", Obj("Map", hud, 400, 240).transform, null, null, null);
         var stick = Pic("Joystick", hud, 80, 100, "stick", 100, 100).gameObject.AddComponent<Joystick>();
         Pic("Knob", stick.transform, 80, 100, "knob", 40, 40);
         stick.moverCam = movers[0];

@@ -16,7 +16,7 @@ public class Information : MonoBehaviour
             text[i].text = "" + CostController.CostOnParametr(mover.GunPref[n].GetComponent<Gun>().ReloadTime, mover.GunPref[n].GetComponent<Gun>().Damage, mover.GunPref[n].GetComponent<Gun>().Effect);
             if (n > 0)
             {
-                text[i].text = "" + (int.Parse(text[i].text) - int.Parse(text[i - 1].text));
+                text[i].text = "" + (int.Parse(text[i].text) - CostController.CostOnParametr(mover.GunPref[n - 1].GetComponent<Gun>().ReloadTime, mover.GunPref[n - 1].GetComponent<Gun>().Damage, mover.GunPref[n - 1].GetComponent<Gun>().Effect));
             }
         }
         for (int n = 0; n < mover.GunPref.Length; n++)
