@@ -69,9 +69,11 @@ public static partial class Scenes
         for (int s = 0; s < 3; s++)
             ui.Stars[s] = Pic("WinStar" + (s + 1), win.transform, 360 + 40 * s, 300, "nostar", 30, 30);
 
-        var ground = Body<Field>("Ground", new Vector3(0, -0.1f, 0), "Ground", new Vector3(16, 0.1f, 6));
-        ground.Instrument = new GameObject[0];
-        input.field = ground;
+        for (int i = 0; i < 8; i++)
+        {
+            input.field = Body<Field>("Ground", new Vector3(-7 + 2 * i, -0.1f, 0), "Ground", new Vector3(2, 0.1f, 6));
+            input.field.Instrument = new GameObject[0];
+        }
         var way = new Transform[3];
         for (int i = 0; i < way.Length; i++)
             way[i] = Obj("Way" + i, null, -7 + 7 * i, 0, 0).transform;

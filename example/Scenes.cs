@@ -212,6 +212,7 @@ public static partial class Scenes
         exp.LevelText = Label("PlayerLevel", c, 30, 450, "");
         exp.scrollbar = Obj("ExperienceBar", c, 100, 430).AddComponent<Scrollbar>();
         var cloud = Pic("Cloud", c, 600, 400, "cloud").gameObject.AddComponent<RandomMove>();
+        cloud.Speed = 0.5f;
         cloud.RotateSpeed = 1;
         var hint = Pic("HintArrow", c, 300, 380, "arrow");
         agent.image = new[] { hint };

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,5 +26,46 @@ public class RulesTests
         Assert.True(MoneySistem.nomoney);
         MoneySistem.Back(20);
         Assert.Equal(60, MoneySistem.Money);
+    }
+
+    static GameObject Body(string name, string tag, bool trigger)
+    {
+        var go = new GameObject(name);
+        go.tag = tag;
+        go.AddComponent<SphereCollider>().isTrigger = trigger;
+        return go;
+    }
+
+    [Fact]
+    public void CollideCheckFiltersTagsBothWaysAndDropsDestroyedObjects()
+    {
+        FrameLoop.Reset();
+        var only = Body("Only", "Untagged", true).AddComponent<CollideCheck>();
+        only.Tags = new[] { "mob" };
+        GameObject mob = Body("Mob", "mob", false), rock = Body("Rock", "Untagged", false);
+        FrameLoop.Frame();
+        Assert.Equal(1, only.Count);
+        Assert.Equal(mob, only[0]);
+        Object.Destroy(only.gameObject);
+        var any = Body("Any", "Untagged", true).AddComponent<CollideCheck>();
+        any.Tags = new[] { "mob" };
+        any.AnyTag = true;
+        FrameLoop.Frame();
+        Assert.Equal(1, any.Count);
+        Assert.Equal(rock, any[0]);
+        Object.Destroy(rock);
+        FrameLoop.Frame();
+        Assert.Equal(0, any.Count);
+    }
+
+    [Fact]
+    public void MobIsPickedByTheWavesWorth()
+    {
+        var spawn = new GameObject("AutoSpawn").AddComponent<AutoSpawn>();
+        Assert.Equal(0, spawn.MobOpredelitel(200));
+        Assert.InRange(spawn.MobOpredelitel(900), 1, 2);
+        Assert.Equal(2, spawn.MobOpredelitel(1100));
+        Assert.InRange(spawn.MobOpredelitel(5500), 7, 8);
+        Assert.Equal(10, spawn.MobOpredelitel(10000));
     }
 }
