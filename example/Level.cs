@@ -30,6 +30,14 @@ public static partial class Scenes
         Camera camera = cam.GetComponent<Camera>();
         var input = cam.gameObject.AddComponent<MouseInput>();
         input.camera = camera;
+        UIOutput ui = LevelUi(n);
+        Way(n, ui, input);
+        Fields();
+        GunPanel(ui.Fon[4].transform, input);
+    }
+
+    static UIOutput LevelUi(int n)
+    {
         var c = Obj("Canvas", null, 400, 240).transform;
         var ui = Obj("UI", c, 400, 240).AddComponent<UIOutput>();
         var scene = ui.gameObject.AddComponent<SceneController>();
@@ -68,7 +76,13 @@ public static partial class Scenes
         ui.Stars = new Image[3];
         for (int s = 0; s < 3; s++)
             ui.Stars[s] = Pic("WinStar" + (s + 1), win.transform, 360 + 40 * s, 300, "nostar", 30, 30);
+        return ui;
+    }
 
+    static void Way(int n, UIOutput ui, MouseInput input)
+    {
+        Camera camera = input.camera;
+        Transform hud = ui.Fon[4].transform, c = hud.parent;
         for (int i = 0; i < 8; i++)
         {
             input.field = Body<Field>("Ground", new Vector3(-7 + 2 * i, -0.1f, 0), "Ground", new Vector3(2, 0.1f, 6));
@@ -83,8 +97,8 @@ public static partial class Scenes
         basa.GetComponent<BoxCollider>().isTrigger = true;
         basa.GunPref = baseGuns;
         basa.cost = new[] { 0, 0, 150, 250 };
-        basa.react = ukaz;
-        basa.camera = cam;
+        basa.react = hud.GetComponent<Ukaz>();
+        basa.camera = camera.transform;
         basa.Instrument = new[] { Tool("BaseUpgrade", basa, 0, t => t.GunUpdate) };
         basa.text = Label("BaseCost", basa.Instrument[0].transform, 7, 1.5f, "");
         ui.basa = basa;
@@ -125,7 +139,10 @@ public static partial class Scenes
             spawn.autoSpawn.Base_ = creators;
             spawn.autoSpawn.timeOnLevel = 30;
         }
+    }
 
+    static void Fields()
+    {
         for (int i = 0; i < fieldPlaces.Length; i++)
         {
             string k = "" + (i + 1);
@@ -141,7 +158,11 @@ public static partial class Scenes
             field.text = Label("Cost" + k, upgrade.transform, fieldPlaces[i].x, 1, "");
             field.Instrument = new[] { upgrade, Tool("Sell" + k, field, 0, t => field.GunDelete), zone.gameObject, Tool("Remove" + k, field, 0.5f, t => t.GunDestroy) };
         }
+    }
 
+    static void GunPanel(Transform hud, MouseInput input)
+    {
+        Camera camera = input.camera;
         var panel = Obj("Panel", hud, 400, 40).transform;
         var drag = Pic("DragIcon", hud, 0, 0, "gun1");
         drag.enabled = false;
@@ -182,14 +203,18 @@ public static partial class Scenes
             bombs.UnHold();
             input.UnHold();
         });
+        CameraControls(hud, input, bombs.UI[0], bombs.gameObject);
+    }
 
+    static void CameraControls(Transform hud, MouseInput input, GameObject panel, GameObject bombs)
+    {
         var movers = new CameraMover[2];
         for (int i = 0; i < 2; i++)
         {
             movers[i] = Btn(i == 0 ? "Left" : "Right", hud, 30 + 740 * i, 240, () => { }).gameObject.AddComponent<CameraMover>();
             movers[i].side = 2 * i - 1;
-            movers[i].camera = camera;
-            movers[i].Window = new[] { panel.gameObject, bombs.gameObject };
+            movers[i].camera = input.camera;
+            movers[i].Window = new[] { panel, bombs };
             CameraMover m = movers[i];
             Item(m.name, m.transform, p => m.Down(), null, p => m.Up());
         }

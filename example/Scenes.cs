@@ -195,18 +195,18 @@ public static partial class Scenes
         canvas.AddComponent<Canvas>();
         canvas.AddComponent<GraphicRaycaster>();
         canvas.AddComponent<EventSystem>();
-        var stars = canvas.AddComponent<StarController>();
+        canvas.AddComponent<StarController>();
         var exp = canvas.AddComponent<Experiens>();
-        var levels = canvas.AddComponent<BlockLevels>();
-        var cards = canvas.AddComponent<BlockCard>();
-        var raycaster = canvas.AddComponent<GraphicRaycasterRaycasterExample>();
-        var holder = canvas.AddComponent<GunPositionHolder>();
-        var complexity = canvas.AddComponent<ComplexityLevel>();
+        canvas.AddComponent<BlockLevels>();
+        canvas.AddComponent<BlockCard>();
+        canvas.AddComponent<GraphicRaycasterRaycasterExample>();
+        canvas.AddComponent<GunPositionHolder>();
+        canvas.AddComponent<ComplexityLevel>();
         var agent = canvas.AddComponent<MenuAgent>();
         var scene = canvas.AddComponent<SceneController>();
         var click = canvas.AddComponent<PlayOnClick>();
         canvas.AddComponent<AudioSource>();
-        var voice = canvas.AddComponent<VoiceController>();
+        canvas.AddComponent<VoiceController>();
 
         exp.ExperiensText = Label("Experience", c, 100, 450, "");
         exp.LevelText = Label("PlayerLevel", c, 30, 450, "");
@@ -234,8 +234,18 @@ public static partial class Scenes
         Btn("Options", c, 600, 420, () => agent.PageDoubleOn(32));
         Btn("Close", c, 760, 420, agent.PageAllOf);
         Label("Tip", agent.page[3].transform, 400, 100, "Сложность меняет волны и награду");
+        LevelsPage(agent);
+        LoadoutPage(agent);
+        SettingsPage(agent);
+    }
 
+    static void LevelsPage(MenuAgent agent)
+    {
         Transform page = agent.page[0].transform;
+        var stars = page.parent.GetComponent<StarController>();
+        var levels = page.parent.GetComponent<BlockLevels>();
+        var click = page.parent.GetComponent<PlayOnClick>();
+        var scene = page.parent.GetComponent<SceneController>();
         stars.sprite = Art("star");
         stars.image = new Image[6];
         levels.StarToUnlock = new[] { 0, 2 };
@@ -256,15 +266,20 @@ public static partial class Scenes
             for (int s = 0; s < 3; s++)
                 stars.image[3 * l + s] = Pic("Star" + n + "-" + (s + 1), page, 210 + 300 * l + 40 * s, 290, "nostar", 30, 30);
         }
+    }
 
-        page = agent.page[1].transform;
+    static void LoadoutPage(MenuAgent agent)
+    {
+        Transform page = agent.page[1].transform, c = page.parent;
+        var cards = c.GetComponent<BlockCard>();
+        var holder = c.GetComponent<GunPositionHolder>();
         var window = Pic("Window", page, 400, 300, "window", 600, 160).gameObject.AddComponent<WindowWithGun>();
         window.gameObject.tag = "window";
         window.creators = new GunCreator[0];
         window.PointTransform = new Transform[3];
         for (int i = 0; i < 3; i++)
             window.PointTransform[i] = Obj("Slot" + (i + 1), window.transform, 250 + 150 * i, 300).transform;
-        raycaster.window = window;
+        c.GetComponent<GraphicRaycasterRaycasterExample>().window = window;
         holder.window = window;
         holder.page = page.gameObject;
         Btn("LoadoutDone", page, 700, 200, () =>
@@ -316,8 +331,13 @@ public static partial class Scenes
             Btn("Info" + (g + 1), card.transform, 100 + 130 * g, 100, card.Information);
             Item(name, card.transform, null, p => card.Move(), p => card.UnHold());
         }
+    }
 
-        page = agent.page[2].transform;
+    static void SettingsPage(MenuAgent agent)
+    {
+        Transform page = agent.page[2].transform;
+        var complexity = page.parent.GetComponent<ComplexityLevel>();
+        var voice = page.parent.GetComponent<VoiceController>();
         complexity.dropdown = Obj("Difficulty", page, 400, 300).AddComponent<Dropdown>();
         Player.sliders["Difficulty"] = v =>
         {

@@ -56,4 +56,12 @@ static class Game
         Player.Tap(64, 240);
         Player.Tap(64, 240);
     }
+
+    // первый уровень останавливает время через 8 секунд, до нажатия на совет
+    public static void PlayPastTheTip()
+    {
+        StartWaves();
+        Player.Wait(8);
+        Player.Press("TipOk");
+    }
 }

@@ -106,9 +106,7 @@ public class LevelTests
     {
         Game.Open(1);
         Player.Drag("PanelGun1", 208, 212);
-        Game.StartWaves();
-        Player.Wait(8);
-        Player.Press("TipOk");
+        Game.PlayPastTheTip();
         Player.Wait(8);
         Assert.True(MoneySistem.Money >= 110 + 15 + 2 * 3);
     }
@@ -148,9 +146,7 @@ public class LevelTests
     public void MobAtTheBaseTakesItsHp()
     {
         Game.Open(1);
-        Game.StartWaves();
-        Player.Wait(8);
-        Player.Press("TipOk");
+        Game.PlayPastTheTip();
         var basa = Game.Get<Base>("Base");
         for (int i = 0; i < 1000 && basa.HP == 100; i++)
             FrameLoop.Frame();
@@ -176,9 +172,7 @@ public class LevelTests
         Game.Open(1);
         Player.Drag("PanelGun1", 208, 212);
         Player.Drag("PanelGun2", 400, 212);
-        Game.StartWaves();
-        Player.Wait(8);
-        Player.Press("TipOk");
+        Game.PlayPastTheTip();
         Player.Wait(30);
         Assert.True(Game.Shown("WinPanel"));
         Assert.Equal("star", Game.Sprite("WinStar3"));
@@ -186,9 +180,7 @@ public class LevelTests
         Assert.True(Encryption.UnCryptInt(PlayerPrefs.GetString("Experiens")) > 0);
         Assert.False(Game.Shown("NextLock"));
         Game.Open(1);
-        Game.StartWaves();
-        Player.Wait(8);
-        Player.Press("TipOk");
+        Game.PlayPastTheTip();
         Player.Wait(30);
         Assert.True(Game.Shown("Lose"));
         Assert.Equal(0, Time.timeScale);

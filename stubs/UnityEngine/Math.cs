@@ -31,15 +31,9 @@ namespace UnityEngine
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-        public static Vector2 operator *(Vector2 a, float k) { return new Vector2(a.x * k, a.y * k); }
         public static Vector2 operator /(Vector2 a, float k) { return new Vector2(a.x / k, a.y / k); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
-        }
     }
 
     public struct Vector3
@@ -71,9 +65,7 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float k) { return new Vector3(a.x * k, a.y * k, a.z * k); }
-        public static Vector3 operator *(float k, Vector3 a) { return a * k; }
         public static Vector3 operator /(Vector3 a, float k) { return new Vector3(a.x / k, a.y / k, a.z / k); }
 
         public static float Distance(Vector3 a, Vector3 b)
@@ -86,11 +78,6 @@ namespace UnityEngine
             Vector3 d = target - current;
             float dist = d.magnitude;
             return dist <= maxDistanceDelta || dist == 0 ? target : current + d / dist * maxDistanceDelta;
-        }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
         }
     }
 
@@ -192,11 +179,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
 
         public static int Range(int min, int max)
         {
