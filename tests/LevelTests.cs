@@ -98,7 +98,10 @@ public class LevelTests
         Player.Press("Remove2");
         Assert.True(Game.Get<Field>("Field2").free);
         Assert.False(Game.Get<Field>("Field2").CurGun);
-        Assert.Equal(70, MoneySistem.Money);
+        Assert.Equal(90, MoneySistem.Money);
+        Player.Drag("PanelGun1", 400, 212);
+        Assert.Equal(50, MoneySistem.Money);
+        Assert.Equal(1, Game.Get<Field>("Field2").update);
     }
 
     [Fact]
@@ -117,9 +120,11 @@ public class LevelTests
         Game.Open(1);
         Game.StartWaves();
         MoveToWayPoint.kf = 30;
+        Player.Press("Speed");
         Game.Get<MoveToWayPoint>("Mob(Clone)").HP = 0;
         Player.Wait(0.1f);
         Assert.Equal(152, MoneySistem.Money);
+        Assert.Equal(1, Game.Get<UIOutput>("UI").killMob);
     }
 
     [Fact]
@@ -133,13 +138,16 @@ public class LevelTests
         Player.Drag("BombButton", 150, 390);
         Assert.Equal(120, MoneySistem.Money);
         Assert.Equal("60", Game.Text("BombCost"));
-        Assert.Equal(2 * damage, bombs.Bomb[0].GetComponent<Bomb>().Damage);
+        Assert.Equal(damage, bombs.Bomb[0].GetComponent<Bomb>().Damage);
         Assert.True(Game.Get<Image>("BombButton").fillAmount < 1);
         Player.Wait(2.2f);
         Assert.True(!mob || mob.HP < 30);
         Assert.NotNull(Game.Find("Blast(Clone)"));
         Player.Wait(1);
         Assert.Null(Game.Find("Blast(Clone)"));
+        Player.Wait(2);
+        Player.Drag("BombButton", 150, 390);
+        Assert.Equal(2 * damage, Game.Get<Bomb>("Bomb(Clone)").Damage);
     }
 
     [Fact]

@@ -75,6 +75,12 @@ public class MenuTests
         Game.Load(1);
         Assert.Equal("Gun4-1", Game.Get<GunCreator>("PanelGun1").Gun[0].name);
         Assert.Equal("gun4", Game.Sprite("PanelGun1"));
+        Game.Load(0);
+        Player.Press("Guns");
+        Player.Drag("Gun4", 400, 300);
+        Player.Press("LoadoutDone");
+        Game.Load(0);
+        Assert.False(Game.Shown("Window"));
     }
 
     [Fact]

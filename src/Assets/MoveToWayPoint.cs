@@ -66,6 +66,7 @@ public class MoveToWayPoint : MonoBehaviour {
     public void Destroy()
     {
         ui.killMob++;
+        enabled = false;
         Destroy(gameObject);
     }
 }

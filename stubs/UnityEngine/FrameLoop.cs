@@ -94,7 +94,6 @@ namespace UnityEngine
             {
                 Send("FixedUpdate");
                 Triggers();
-                Sweep();
             }
             Time.deltaTime = Step * Time.timeScale;
             Send("Update");

@@ -35,6 +35,8 @@ public class WindowWithGun : MonoBehaviour
 
         for (int i = 0; i < Guns.Length; i++)
         {
+            if (Guns[i] == null)
+                continue;
             for (int z = 0; z < Guns[i].GetComponent<GunMover>().GunPref.Length; z++)
             {
                 Pref[i,z] = Guns[i].GetComponent<GunMover>().GunPref[z];

@@ -62,7 +62,7 @@ public class BombCreator : MonoBehaviour
                       
 
                             cost[0] = cost[0] * 2;
-                            Bomb[0].GetComponent<Bomb>().Damage = Bomb[0].GetComponent<Bomb>().Damage * 2;
+                            hit.rigidbody.GetComponent<Field>().CurGun.GetComponent<Bomb>().Damage *= 1 << (time - 1);
                         
                         StartCoroutine(Relad());
                     }

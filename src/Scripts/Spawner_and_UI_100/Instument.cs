@@ -12,6 +12,6 @@ public class Instument : MonoBehaviour
 
     public void GunDestroy()
     {
-        CurField.GunDestroy();
+        CurField.GunDelete();
     }
 }
