@@ -88,7 +88,7 @@ public static partial class Scenes
         sphere.radius = radius;
         var check = zone.AddComponent<CollideCheck>();
         check.Tags = new[] { "mob" };
-        var trigger = zone.AddComponent<TrigerZone>();
+        var trigger = zone.AddComponent<TriggerZone>();
         trigger.check = check;
         trigger.gun = owner.GetComponent<Gun>();
         trigger.bomb = owner.GetComponent<Bomb>();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TrigerZone : MonoBehaviour {
+public class TriggerZone : MonoBehaviour {
 
     public CollideCheck check;
     public Gun gun;
