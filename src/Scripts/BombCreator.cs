@@ -64,7 +64,7 @@ public class BombCreator : MonoBehaviour
                             cost[0] = cost[0] * 2;
                             hit.rigidbody.GetComponent<Field>().CurGun.GetComponent<Bomb>().Damage *= 1 << (time - 1);
                         
-                        StartCoroutine(Relad());
+                        StartCoroutine(Reload());
                     }
                 }
             }
@@ -91,7 +91,7 @@ public class BombCreator : MonoBehaviour
         }
     }
 
-    IEnumerator Relad()
+    IEnumerator Reload()
     {
         CurTime = ReloadTime;
         reload = true;

@@ -18,7 +18,7 @@ public class Field : MonoBehaviour
     public GameObject CurGun;
     bool max;
     Vector3 offset = new Vector3(0, 1f, 0);
-    Vector3 OrgiginScale=new Vector3(0,0,0);
+    Vector3 OriginScale=new Vector3(0,0,0);
     public delegate void OnTableCreate();
     private static event OnTableCreate TheEvent;
    
@@ -133,7 +133,7 @@ public class Field : MonoBehaviour
     public void ChangeZone(bool rost)
     {
         if (update ==  1)
-           OrgiginScale = Instrument[2].transform.localScale;
+           OriginScale = Instrument[2].transform.localScale;
 
         if (rost)
         {
@@ -174,7 +174,7 @@ public class Field : MonoBehaviour
         else
         {
             max = false;
-            Instrument[2].transform.localScale = OrgiginScale;
+            Instrument[2].transform.localScale = OriginScale;
             update--;
         }
     }
