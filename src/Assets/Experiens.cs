@@ -26,7 +26,7 @@ public class Experiens : MonoBehaviour {
 
             ExperiensText.text = experiens + "/" + cur_stage;
             LevelText.text = "" + level;
-            scrollbar.size = (float)(experiens - border_stage) / (float)(cur_stage - border_stage);
+            scrollbar.size = (float)(experiens - border_stage) / (cur_stage - border_stage);
         }
     }
 

@@ -40,7 +40,7 @@ public class VoiceController : MonoBehaviour {
         if (effectSlider) {
              effectVolume = effectSlider.value;
         }
-        effect_t = (float)effectVolume;
+        effect_t = effectVolume;
 
        
     }
